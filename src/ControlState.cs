@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// States of a touch-input state machine for moving the character and the camera.
+/// </summary>
+[System.Serializable]
+public enum ControlState
+{
+	WaitingForFirstTouch = 0,
+	WaitingForSecondTouch = 1,
+	MovingCharacter = 2,
+	WaitingForMovement = 3,
+	ZoomingCamera = 4,
+	RotatingCamera = 5,
+	WaitingForNoFingers = 6,
+}

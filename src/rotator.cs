@@ -1,0 +1,143 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class rotator : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Transform lookTarget;
+	public bool fixLook;
+	private UnityEngine.Quaternion fromRotation;
+	private UnityEngine.Quaternion toRotation;
+	private float rotationRange;
+	private float rotationRangeY;
+	private kick ball;
+	private follower fc;
+	private macam cam;
+	private UnityEngine.Transform startPos;
+	private bool kicked;
+	private bool touchDown;
+	private bool aiKicks;
+	[System.NonSerializedAttribute()]
+	public static  bool rotatorEnabled;
+	public  rotator()
+	{
+		this.rotationRange = 180;
+		this.rotationRangeY = 40;
+	}
+	public virtual void Start()
+	{
+		this.cam = (macam)UnityEngine.Camera.mainCamera.GetComponent(typeof(macam));
+		this.startPos = this.transform;
+	}
+	public virtual void setBall(UnityEngine.Component bc, UnityEngine.Component fc)
+	{
+		this.ball = (kick)bc;
+		this.fc = (follower)fc;
+	}
+	public virtual void Update()
+	{
+		if (!rotator.rotatorEnabled)
+		{
+			return;
+		}
+		if (this.kicked)
+		{
+			return;
+		}
+		if (this.aiKicks)
+		{
+			return;
+		}
+		if (this.fixLook)
+		{
+			this.transform.LookAt(this.lookTarget);
+			this.fixLook = false;
+		}
+		float mouseX = UnityEngine.Input.mousePosition.x;
+		if (!(mouseX <= UnityEngine.Screen.width))
+		{
+			mouseX = UnityEngine.Screen.width;
+		}
+		float mouseY = UnityEngine.Input.mousePosition.y;
+		if (!(mouseY <= UnityEngine.Screen.height))
+		{
+			mouseY = UnityEngine.Screen.height;
+		}
+		// Convert the clamped mouse position to 0..100 percent of the screen; a cursor past the
+		// right or top edge counts as 100.
+		float percentX = mouseX * 100 / UnityEngine.Screen.width;
+		float percentY = mouseY * 100 / UnityEngine.Screen.height;
+		// Maps 0..100 percent to a yaw of -90..90 degrees, e.g. the screen centre (50) gives 0.
+		float yaw = this.rotationRange * percentX / 100 - 90;
+		// Maps 0..100 percent to a pitch of -40..0 degrees; kick power is -pitch * 30, so the top
+		// edge gives 0 and the bottom edge gives 1200.
+		float pitch = this.rotationRangeY * percentY / 100 - 40;
+		this.fromRotation = this.transform.rotation;
+		this.toRotation = UnityEngine.Quaternion.Euler(pitch, yaw, 0);
+		// Eases a tenth-scaled step toward the target each frame rather than snapping, so aim
+		// follows the mouse smoothly.
+		this.transform.rotation = UnityEngine.Quaternion.Lerp(this.fromRotation, this.toRotation, UnityEngine.Time.deltaTime * 10);
+		if (!this.kicked)
+		{
+			UnityEngine.Quaternion ballRotation = UnityEngine.Quaternion.Euler(0, yaw, 0);
+			this.ball.transform.rotation = UnityEngine.Quaternion.Lerp(this.ball.transform.rotation, ballRotation, UnityEngine.Time.deltaTime * 10);
+		}
+		// A touch that has ended fires the kick; touchDown is never set to true in this file.
+		if (UnityEngine.Input.touchCount <= 0 && this.touchDown)
+		{
+			this.cam.damping = 5;
+			this.cam.distance = 14;
+			// Schedules reset four seconds after the kick to bring the camera back and re-enable
+			// aiming.
+			this.InvokeRepeating("reset", 4f, 0f);
+			this.ball.kickTheBall(-pitch * 30, false);
+			this.kicked = true;
+			this.touchDown = false;
+		}
+		if (UnityEngine.Input.GetMouseButtonUp(0))
+		{
+			this.cam.damping = 5;
+			this.cam.distance = 14;
+			this.InvokeRepeating("reset", 4f, 0f);
+			this.ball.kickTheBall(-pitch * 30, false);
+			this.kicked = true;
+			// In versus-computer mode this blocks player input until reset hands the next kick to
+			// aiKick.
+			if (GUIButtons.gameOptions == "ai")
+			{
+				this.aiKicks = true;
+			}
+		}
+	}
+	public virtual void reset()
+	{
+		this.cam.resetBall();
+		this.kicked = false;
+		if (this.aiKicks)
+		{
+			this.InvokeRepeating("aiKick", 4f, 0f);
+			UnityEngine.GameObject.Find("arrowMesh").renderer.enabled = false;
+		}
+		else
+		{
+			UnityEngine.GameObject.Find("arrowMesh").renderer.enabled = true;
+		}
+	}
+	public virtual void aiKick()
+	{
+		this.ball.transform.LookAt(UnityEngine.GameObject.Find("scoreCount").transform);
+		// Offsets the goal-facing yaw against the wind's x component, five degrees per unit.
+		float aimYaw = this.ball.transform.eulerAngles.y - this.ball.wind.x * 5;
+		UnityEngine.Debug.Log(aimYaw);
+		UnityEngine.Quaternion aimRotation = UnityEngine.Quaternion.Euler(this.ball.transform.eulerAngles.x, aimYaw, this.ball.transform.eulerAngles.z);
+		this.ball.transform.rotation = UnityEngine.Quaternion.Lerp(this.ball.transform.rotation, aimRotation, 1);
+		this.transform.rotation = UnityEngine.Quaternion.Lerp(this.ball.transform.rotation, aimRotation, 1);
+		this.cam.damping = 5;
+		this.cam.distance = 14;
+		this.InvokeRepeating("reset", 4f, 0f);
+		// Both bounds are 900, so the computer's kick power is always 900.
+		this.ball.kickTheBall(UnityEngine.Random.Range(900, 900), true);
+		this.kicked = true;
+		this.aiKicks = false;
+	}
+}
