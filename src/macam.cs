@@ -26,6 +26,14 @@ public class macam : MonoBehaviour
         rotationDamping = 10;
     }
 
+    // Remembers what resetBall restores, and places the first ball.
+    public virtual void Start()
+    {
+        firstToFollow = toFollow;
+        firstTarget = target;
+        CreateBall();
+    }
+
     //kreiranje lopte
     public virtual void CreateBall()
     {
