@@ -197,6 +197,7 @@ public class GameTests
         Assert.InRange(position.x, -15, 29);
         Assert.InRange(position.z, -65, -30);
         Assert.Equal(position, GameObject.Find("arrow").transform.position);
+        Near(position + new Vector3(0, 1, -2), GameObject.Find("Follower").transform.position, 0.001f);
         Assert.Equal(new Vector3(0, -9.81f, 0), Physics.gravity);
         Assert.Equal(5, Program.Find<macam>().distance);
         Assert.InRange(GameObject.Find("bonusScore").transform.position.y, 6, 17);

@@ -141,7 +141,7 @@ namespace UnityEngine
         public RigidbodyConstraints constraints;
         public Vector3 force, torque;
 
-        public Vector3 position { get => transform.position; set => transform.position = value; }
+        public Vector3 position => transform.position;
 
         public void AddRelativeForce(Vector3 relativeForce)
         {
