@@ -42,7 +42,7 @@ public static class Program
 
     public static T Find<T>() where T : Component => Player.objects.Select(g => g.GetComponent(typeof(T))).OfType<T>().FirstOrDefault();
 
-    static float Signed(float angle) => angle > 180 ? angle - 360 : angle;
+    public static float Signed(float angle) => angle > 180 ? angle - 360 : angle;
 
     static void Show()
     {

@@ -57,8 +57,6 @@ public class GameTests
         Player.Frame(1 / 60f);
     }
 
-    static float Signed(float angle) => angle > 180 ? angle - 360 : angle;
-
     static void Near(Vector3 expected, Vector3 actual, float tolerance)
     {
         Assert.Equal(expected.x, actual.x, tolerance);
@@ -140,14 +138,14 @@ public class GameTests
     {
         Play("training");
         Transform arrow = Program.Find<rotator>().transform;
-        float before = Signed(arrow.eulerAngles.y);
+        float before = Program.Signed(arrow.eulerAngles.y);
         Player.Mouse(768, 576, false);
         Player.Frame(1 / 60f);
-        Assert.InRange(Signed(arrow.eulerAngles.y), before + 1, 40);
+        Assert.InRange(Program.Signed(arrow.eulerAngles.y), before + 1, 40);
         Player.Wait(2);
-        Assert.Equal(45, Signed(arrow.eulerAngles.y), 0.01);
-        Assert.Equal(-30, Signed(arrow.eulerAngles.x), 0.01);
-        Assert.Equal(45, Signed(Ball.transform.eulerAngles.y), 0.01);
+        Assert.Equal(45, Program.Signed(arrow.eulerAngles.y), 0.01);
+        Assert.Equal(-30, Program.Signed(arrow.eulerAngles.x), 0.01);
+        Assert.Equal(45, Program.Signed(Ball.transform.eulerAngles.y), 0.01);
     }
 
     [Theory]
@@ -160,7 +158,7 @@ public class GameTests
         Player.Wait(2);
         Click(512, y);
         Assert.Equal((0, power, 1300), (Ball.rigidbody.force.x, Ball.rigidbody.force.y, Ball.rigidbody.force.z));
-        Assert.Equal(0, Signed(Program.Find<rotator>().transform.eulerAngles.y), 0.01);
+        Assert.Equal(0, Program.Signed(Program.Find<rotator>().transform.eulerAngles.y), 0.01);
     }
 
     [Fact]
@@ -268,7 +266,7 @@ public class GameTests
         Assert.Equal((0, 900, 1300), (ball.rigidbody.force.x, ball.rigidbody.force.y, ball.rigidbody.force.z));
         Vector3 toGoal = GameObject.Find("scoreCount").transform.position - ball.transform.position;
         float goalYaw = MathF.Atan2(toGoal.x, toGoal.z) * Mathf.Rad2Deg;
-        Assert.Equal(goalYaw - ball.wind.x * 5, Signed(ball.transform.eulerAngles.y), 0.01);
+        Assert.Equal(goalYaw - ball.wind.x * 5, Program.Signed(ball.transform.eulerAngles.y), 0.01);
         Player.Wait(4.1f);
         Assert.True(mesh.enabled);
         Click(512, 384);
