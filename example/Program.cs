@@ -32,8 +32,8 @@ public static class Program
         }
         if (words.Length == 3 && (words[0] == "mouse" || words[0] == "click") && float.TryParse(words[1], out float x) && float.TryParse(words[2], out float y))
             Player.Mouse(x, y, words[0] == "click");
-        else if (words.Length == 2 && words[0] == "enter" && GameObject.Find(words[1]) && Find<kick>())
-            Player.Enter(Find<kick>().gameObject, GameObject.Find(words[1]));
+        else if (words.Length == 2 && words[0] == "enter" && GameObject.Find(words[1]) is GameObject trigger && Find<kick>() is kick ball)
+            Player.Enter(ball.gameObject, trigger);
         else
             return false;
         Player.Frame(1 / 60f);
