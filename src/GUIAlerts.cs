@@ -18,7 +18,7 @@ public class GUIAlerts : MonoBehaviour
         {
             gameObject.SetActive(false);
             // Turns the rotator back on half a second after the click that hid the alert.
-            InvokeRepeating("enableRotator", 0.5f, 0);
+            Invoke("enableRotator", 0.5f);
         }
 	}
 

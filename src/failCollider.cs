@@ -17,7 +17,7 @@ public class failCollider : MonoBehaviour
         // Fades to red over 0.5 s. returnToWhite then fades back, starting once that time has
         // passed.
         lt.StartCoroutine(lt.LerpColor(Color.white, Color.red, 0.5f));
-        InvokeRepeating("returnToWhite", 0.5f, 0);
+        Invoke("returnToWhite", 0.5f);
 
         // In sudden death one miss wipes the whole score.
         if(GUIButtons.gameOptions == "sudden")

@@ -40,7 +40,7 @@ public class macam : MonoBehaviour
         // Integer Range excludes the max, so x is -15 to 29.
         Vector3 pos = new Vector3(UnityEngine.Random.Range(-15,30),1,UnityEngine.Random.Range(-30,-65));
         ball = (GameObject)Instantiate(ballPrefab, pos, Quaternion.identity);
-        name = "BALL";
+        ball.name = "BALL";
         GameObject arrow = GameObject.Find("arrow");
 
         // The aiming arrow is moved onto the new ball.

@@ -89,7 +89,7 @@ public class rotator : UnityEngine.MonoBehaviour
 			this.cam.distance = 14;
 			// Schedules reset four seconds after the kick to bring the camera back and re-enable
 			// aiming.
-			this.InvokeRepeating("reset", 4f, 0f);
+			this.Invoke("reset", 4f);
 			this.ball.kickTheBall(-pitch * 30, false);
 			this.kicked = true;
 			this.touchDown = false;
@@ -98,7 +98,7 @@ public class rotator : UnityEngine.MonoBehaviour
 		{
 			this.cam.damping = 5;
 			this.cam.distance = 14;
-			this.InvokeRepeating("reset", 4f, 0f);
+			this.Invoke("reset", 4f);
 			this.ball.kickTheBall(-pitch * 30, false);
 			this.kicked = true;
 			// In versus-computer mode this blocks player input until reset hands the next kick to
@@ -115,7 +115,7 @@ public class rotator : UnityEngine.MonoBehaviour
 		this.kicked = false;
 		if (this.aiKicks)
 		{
-			this.InvokeRepeating("aiKick", 4f, 0f);
+			this.Invoke("aiKick", 4f);
 			UnityEngine.GameObject.Find("arrowMesh").renderer.enabled = false;
 		}
 		else
@@ -134,7 +134,7 @@ public class rotator : UnityEngine.MonoBehaviour
 		this.transform.rotation = UnityEngine.Quaternion.Lerp(this.ball.transform.rotation, aimRotation, 1);
 		this.cam.damping = 5;
 		this.cam.distance = 14;
-		this.InvokeRepeating("reset", 4f, 0f);
+		this.Invoke("reset", 4f);
 		// Both bounds are 900, so the computer's kick power is always 900.
 		this.ball.kickTheBall(UnityEngine.Random.Range(900, 900), true);
 		this.kicked = true;

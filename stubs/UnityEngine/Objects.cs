@@ -102,9 +102,16 @@ namespace UnityEngine
     {
         internal bool started;
 
-        // A rate of 0 calls the method once.
+        public void Invoke(string methodName, float time)
+        {
+            Player.invokes.Add((this, methodName, Player.time + time, 0));
+        }
+
+        // The engine refuses a repeat rate that is not above 0.
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
+            if (repeatRate <= 0)
+                throw new System.ArgumentException("Invoke repeat rate has to be larger than 0");
             Player.invokes.Add((this, methodName, Player.time + time, repeatRate));
         }
 
