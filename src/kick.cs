@@ -54,9 +54,9 @@ public class kick : MonoBehaviour
 
         AudioSource.PlayClipAtPoint(kickSound, transform.position);
 
-        follower scf = (follower)GameObject.Find("Follower").GetComponent(typeof(follower)); //gasimo sample za fixlook
+        follower folScript = (follower)GameObject.Find("Follower").GetComponent(typeof(follower)); //gasimo sample za fixlook
         // The follower stops holding its fixed look once the ball is in flight.
-        scf.fixLook = false;
+        folScript.fixLook = false;
 
         // The sphere collider is swapped for a capsule for the rest of the flight.
         UnityEngine.Object.Destroy(GetComponent("SphereCollider"));

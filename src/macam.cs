@@ -70,10 +70,10 @@ public class macam : MonoBehaviour
 
         GameObject bonus = GameObject.Find("bonusScore");
         // The bonus target's height is 6 to 17, since the int max is excluded.
-        int dist = UnityEngine.Random.Range(6, 18);         //random za bonus-ov gol
+        int bonusHeight = UnityEngine.Random.Range(6, 18);         //random za bonus-ov gol
 
         Vector3 bpos = bonus.transform.position;
-        bpos.y = dist;
+        bpos.y = bonusHeight;
         bonus.transform.position = bpos;
 
         bonus.transform.localScale = new Vector3(4, UnityEngine.Random.Range(-1, -4), 0.3f);//random za bonus-ov gol
