@@ -1,35 +1,33 @@
-using System;
 using UnityEngine;
 
 [System.Serializable]
-public class rotator : UnityEngine.MonoBehaviour
+public class rotator : MonoBehaviour
 {
-	public UnityEngine.Transform lookTarget;
+	public Transform lookTarget;
 	public bool fixLook;
-	private UnityEngine.Quaternion fromRotation;
-	private UnityEngine.Quaternion toRotation;
+	private Quaternion fromRotation;
+	private Quaternion toRotation;
 	private float rotationRange;
 	private float rotationRangeY;
 	private kick ball;
 	private follower fc;
 	private macam cam;
-	private UnityEngine.Transform startPos;
+	private Transform startPos;
 	private bool kicked;
 	private bool touchDown;
 	private bool aiKicks;
-	[System.NonSerializedAttribute()]
-	public static  bool rotatorEnabled;
-	public  rotator()
+	public static bool rotatorEnabled;
+	public rotator()
 	{
 		this.rotationRange = 180;
 		this.rotationRangeY = 40;
 	}
 	public virtual void Start()
 	{
-		this.cam = (macam)UnityEngine.Camera.mainCamera.GetComponent(typeof(macam));
+		this.cam = (macam)Camera.mainCamera.GetComponent(typeof(macam));
 		this.startPos = this.transform;
 	}
-	public virtual void setBall(UnityEngine.Component bc, UnityEngine.Component fc)
+	public virtual void setBall(Component bc, Component fc)
 	{
 		this.ball = (kick)bc;
 		this.fc = (follower)fc;
@@ -53,37 +51,37 @@ public class rotator : UnityEngine.MonoBehaviour
 			this.transform.LookAt(this.lookTarget);
 			this.fixLook = false;
 		}
-		float mouseX = UnityEngine.Input.mousePosition.x;
-		if (!(mouseX <= UnityEngine.Screen.width))
+		float mouseX = Input.mousePosition.x;
+		if (mouseX > Screen.width)
 		{
-			mouseX = UnityEngine.Screen.width;
+			mouseX = Screen.width;
 		}
-		float mouseY = UnityEngine.Input.mousePosition.y;
-		if (!(mouseY <= UnityEngine.Screen.height))
+		float mouseY = Input.mousePosition.y;
+		if (mouseY > Screen.height)
 		{
-			mouseY = UnityEngine.Screen.height;
+			mouseY = Screen.height;
 		}
 		// Convert the clamped mouse position to 0..100 percent of the screen; a cursor past the
 		// right or top edge counts as 100.
-		float percentX = mouseX * 100 / UnityEngine.Screen.width;
-		float percentY = mouseY * 100 / UnityEngine.Screen.height;
+		float percentX = mouseX * 100 / Screen.width;
+		float percentY = mouseY * 100 / Screen.height;
 		// Maps 0..100 percent to a yaw of -90..90 degrees, e.g. the screen centre (50) gives 0.
 		float yaw = this.rotationRange * percentX / 100 - 90;
 		// Maps 0..100 percent to a pitch of -40..0 degrees; kick power is -pitch * 30, so the top
 		// edge gives 0 and the bottom edge gives 1200.
-		float pitch = this.rotationRangeY * percentY / 100 - 40;
+		float pitch = this.rotationRangeY * percentY / 100 - this.rotationRangeY;
 		this.fromRotation = this.transform.rotation;
-		this.toRotation = UnityEngine.Quaternion.Euler(pitch, yaw, 0);
+		this.toRotation = Quaternion.Euler(pitch, yaw, 0);
 		// Eases a tenth-scaled step toward the target each frame rather than snapping, so aim
 		// follows the mouse smoothly.
-		this.transform.rotation = UnityEngine.Quaternion.Lerp(this.fromRotation, this.toRotation, UnityEngine.Time.deltaTime * 10);
+		this.transform.rotation = Quaternion.Lerp(this.fromRotation, this.toRotation, Time.deltaTime * 10);
 		if (!this.kicked)
 		{
-			UnityEngine.Quaternion ballRotation = UnityEngine.Quaternion.Euler(0, yaw, 0);
-			this.ball.transform.rotation = UnityEngine.Quaternion.Lerp(this.ball.transform.rotation, ballRotation, UnityEngine.Time.deltaTime * 10);
+			Quaternion ballRotation = Quaternion.Euler(0, yaw, 0);
+			this.ball.transform.rotation = Quaternion.Lerp(this.ball.transform.rotation, ballRotation, Time.deltaTime * 10);
 		}
 		// A touch that has ended fires the kick; touchDown is never set to true in this file.
-		if (UnityEngine.Input.touchCount <= 0 && this.touchDown)
+		if (Input.touchCount <= 0 && this.touchDown)
 		{
 			this.cam.damping = 5;
 			this.cam.distance = 14;
@@ -94,7 +92,7 @@ public class rotator : UnityEngine.MonoBehaviour
 			this.kicked = true;
 			this.touchDown = false;
 		}
-		if (UnityEngine.Input.GetMouseButtonUp(0))
+		if (Input.GetMouseButtonUp(0))
 		{
 			this.cam.damping = 5;
 			this.cam.distance = 14;
@@ -116,27 +114,27 @@ public class rotator : UnityEngine.MonoBehaviour
 		if (this.aiKicks)
 		{
 			this.Invoke("aiKick", 4f);
-			UnityEngine.GameObject.Find("arrowMesh").renderer.enabled = false;
+			GameObject.Find("arrowMesh").renderer.enabled = false;
 		}
 		else
 		{
-			UnityEngine.GameObject.Find("arrowMesh").renderer.enabled = true;
+			GameObject.Find("arrowMesh").renderer.enabled = true;
 		}
 	}
 	public virtual void aiKick()
 	{
-		this.ball.transform.LookAt(UnityEngine.GameObject.Find("scoreCount").transform);
+		this.ball.transform.LookAt(GameObject.Find("scoreCount").transform);
 		// Offsets the goal-facing yaw against the wind's x component, five degrees per unit.
 		float aimYaw = this.ball.transform.eulerAngles.y - this.ball.wind.x * 5;
-		UnityEngine.Debug.Log(aimYaw);
-		UnityEngine.Quaternion aimRotation = UnityEngine.Quaternion.Euler(this.ball.transform.eulerAngles.x, aimYaw, this.ball.transform.eulerAngles.z);
-		this.ball.transform.rotation = UnityEngine.Quaternion.Lerp(this.ball.transform.rotation, aimRotation, 1);
-		this.transform.rotation = UnityEngine.Quaternion.Lerp(this.ball.transform.rotation, aimRotation, 1);
+		Debug.Log(aimYaw);
+		Quaternion aimRotation = Quaternion.Euler(this.ball.transform.eulerAngles.x, aimYaw, this.ball.transform.eulerAngles.z);
+		this.ball.transform.rotation = Quaternion.Lerp(this.ball.transform.rotation, aimRotation, 1);
+		this.transform.rotation = Quaternion.Lerp(this.ball.transform.rotation, aimRotation, 1);
 		this.cam.damping = 5;
 		this.cam.distance = 14;
 		this.Invoke("reset", 4f);
 		// Both bounds are 900, so the computer's kick power is always 900.
-		this.ball.kickTheBall(UnityEngine.Random.Range(900, 900), true);
+		this.ball.kickTheBall(Random.Range(900, 900), true);
 		this.kicked = true;
 		this.aiKicks = false;
 	}
