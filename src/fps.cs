@@ -40,7 +40,7 @@ public class fps : MonoBehaviour
         if( timeleft <= 0.0 )
         {
             // display two fractional digits (f2 format)
-            guiText.text = ""+(accum/frames).ToString("f2");
+            guiText.text = (accum/frames).ToString("f2");
             // Starts a fresh interval so each reading averages only the last updateInterval
             // seconds.
             timeleft = updateInterval;

@@ -62,7 +62,7 @@ public class macam : MonoBehaviour
 
         rotator rotscript = (rotator)GameObject.Find("arrow").GetComponent(typeof(rotator));
         // The rotator gets the new ball and the follower so the next kick uses this ball.
-        rotscript.setBall((kick)ball.GetComponent(typeof(kick)),folScript);
+        rotscript.setBall(ball.GetComponent(typeof(kick)),folScript);
         rotscript.fixLook = true;
 
         // A kick replaced gravity with wind, so the new ball starts under plain downward gravity.
